@@ -1,0 +1,58 @@
+using System.Data;
+
+namespace Q0020
+{
+    /// <summary>
+    /// Process record: code and name are required, and new records start active.
+    /// </summary>
+    public class Q0040 : boUDOExt.UDOExt
+    {
+        public Q0040()
+        {
+            /********校验代码合法性*****************/
+            OnIsValid += Q0020_OnIsValid;
+            /***创建时，初始化值***/
+            OnInitData += new boUDOExt.EventHandler1(this.Q0040_OnInitData);
+        }
+
+        /********校验代码合法性*****************/
+        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        {
+            // Code is checked before name; the first empty one cancels the save with error -10.
+            if (BeforeAction)
+            {
+                boUDOExt.DataAccessGate dagPros = MyBusinessObject.GetDAG(boUDOExt.et_ArrayOffset.mainDAG);
+
+                // 判断存在性
+                if (string.IsNullOrEmpty(dagPros.GetValue("Code", 0)))
+                {
+                    BubbleEvent = false; ErrorID = -10;
+                    Message("Q0020001", "缺少工序代码！"); return;
+                }
+                if (string.IsNullOrEmpty(dagPros.GetValue("Name", 0)))
+                {
+                    BubbleEvent = false; ErrorID = -10;
+                    Message("Q0020001", "工序名称不可为空"); return;
+                }
+                else
+                {
+
+                }
+            }
+            else
+            { }
+        }
+
+        /// <summary>
+        /// Sets status "Y" after framework initialisation, so new records start active.
+        /// </summary>
+        private void Q0040_OnInitData(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        {
+            /***创建时，初始化值***/
+            if (BeforeAction == false)
+            {
+                MyBusinessObject.SetValue("U_Status", "Y", boUDOExt.et_ArrayOffset.mainDAG, 0);
+            }
+        }
+    }
+}

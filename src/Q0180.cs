@@ -1,0 +1,10 @@
+namespace Q0020
+{
+    /// <summary>
+    /// Uses the base add-on behaviour only; no handlers are registered.
+    /// </summary>
+    public class Q0180: boUDOExt.UDOExt
+    {
+        public Q0180() {}
+    }
+}

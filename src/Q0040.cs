@@ -10,13 +10,13 @@ namespace Q0020
         public Q0040()
         {
             /********校验代码合法性*****************/
-            OnIsValid += Q0020_OnIsValid;
+            OnIsValid += Q0040_OnIsValid;
             /***创建时，初始化值***/
             OnInitData += new boUDOExt.EventHandler1(this.Q0040_OnInitData);
         }
 
         /********校验代码合法性*****************/
-        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0040_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             // Code is checked before name; the first empty one cancels the save with error -10.
             if (BeforeAction)

@@ -8,12 +8,12 @@ namespace Q0020
     {
         public Q0060() 
         {
-            OnIsValid += Q0020_OnIsValid;
+            OnIsValid += Q0060_OnIsValid;
             OnInitData += new boUDOExt.EventHandler1(this.Q0060_OnInitData);
         }
 
         /********校验代码合法性*****************/
-        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0060_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             // Fields are checked in order code, name, group; the first empty one cancels the save
             // with error -10.

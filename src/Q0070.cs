@@ -7,12 +7,12 @@ namespace Q0020
     {
         public Q0070() 
         {
-            OnIsValid += Q0020_OnIsValid;
+            OnIsValid += Q0070_OnIsValid;
             OnInitData += new boUDOExt.EventHandler1(this.Q0070_OnInitData);
         }
 
         /********校验代码合法性*****************/
-        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0070_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             if (BeforeAction)
             {

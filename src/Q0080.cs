@@ -9,7 +9,7 @@ namespace Q0020
     {
         public Q0080()
         {
-            OnIsValid += Q0020_OnIsValid;
+            OnIsValid += Q0080_OnIsValid;
             base.OnAdd += new boUDOExt.EventHandler1(this.Q0080_OnAdd);
             OnInitData += new boUDOExt.EventHandler1(this.Q0080_OnInitData);
 
@@ -17,7 +17,7 @@ namespace Q0020
         }
 
         /********校验代码合法性*****************/
-        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0080_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             // Validates U_Code and U_Version instead of Code, because Code is derived from them on
             // add.

@@ -10,13 +10,13 @@ namespace Q0020
         public Q0150()
         {
             /********校验代码合法性*****************/
-            OnIsValid += Q0020_OnIsValid;
+            OnIsValid += Q0150_OnIsValid;
             /***创建时，初始化值***/
             OnInitData += Q0150_OnInitData;
         }
 
         /********校验代码合法性*****************/
-        private void Q0020_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0150_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             // Fields are checked in order code, name, group; the first empty one cancels the save
             // with error -10.

@@ -13,7 +13,7 @@ namespace Q0020
         public Q0190()
         {
             OnAdd += Q0190_OnAdd;
-            OnIsValid += Q0010_OnIsValid;
+            OnIsValid += Q0190_OnIsValid;
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Q0020
         }
 
         /********校验代码合法性*****************/
-        private void Q0010_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
+        private void Q0190_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID)
         {
             // Checks run only after the framework's own validation.
             if (BeforeAction) return;

@@ -59,15 +59,15 @@ namespace Q0020
             if (BeforeAction == true)
             {
                 // Re-checks both parts here because the key is built from them.
-                string s1 = MyBusinessObject.GetValue("U_Code", boUDOExt.et_ArrayOffset.mainDAG, 0);
-                string s2 = MyBusinessObject.GetValue("U_Version", boUDOExt.et_ArrayOffset.mainDAG, 0);
+                string planCode = MyBusinessObject.GetValue("U_Code", boUDOExt.et_ArrayOffset.mainDAG, 0);
+                string version = MyBusinessObject.GetValue("U_Version", boUDOExt.et_ArrayOffset.mainDAG, 0);
                 // 判断存在性
-                if (string.IsNullOrEmpty(s1))
+                if (string.IsNullOrEmpty(planCode))
                 {
                     BubbleEvent = false; ErrorID = -10;
                     Message("Q0020001", "缺少质检方案代码！"); return;
                 }
-                if (string.IsNullOrEmpty(s2))
+                if (string.IsNullOrEmpty(version))
                 {
                     BubbleEvent = false; ErrorID = -10;
                     Message("Q0020001", "缺少质检方案版本！"); return;
@@ -75,7 +75,7 @@ namespace Q0020
 
                 // Example: code "P01" and version "2" give key "P01-2", so each version of a plan
                 // gets its own record.
-                var code = s1 + "-" + s2;
+                var code = planCode + "-" + version;
 
                 MyBusinessObject.SetValue("Code", code, boUDOExt.et_ArrayOffset.mainDAG, 0);
 

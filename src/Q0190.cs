@@ -62,9 +62,9 @@ namespace Q0020
             if (BeforeAction) return;
             boUDOExt.DataAccessGate dagT2 = MyBusinessObject.GetDAG(boUDOExt.et_ArrayOffset.DAG2);
             boUDOExt.DataAccessGate dagT3 = MyBusinessObject.GetDAG(boUDOExt.et_ArrayOffset.DAG3);
-            ArrayList al = new ArrayList();
-            string sCode;
-            bool bHave = false;
+            ArrayList objTypes = new ArrayList();
+            string objType;
+            bool hasGenericType = false;
             // A header without a code skips the generic-type requirement but still gets the
             // duplicate check below.
             if (!string.IsNullOrEmpty(MyBusinessObject.GetValue("Code", boUDOExt.et_ArrayOffset.mainDAG, 0)))
@@ -72,9 +72,9 @@ namespace Q0020
                 for (var i = 0; i <= dagT2.GetRecordsCount() - 1; i++)
                 {
                     if (dagT2.GetValue("U_Code", i) == "-1")
-                        bHave = true;
+                        hasGenericType = true;
                 }
-                if (!bHave)
+                if (!hasGenericType)
                 {
                     BubbleEvent = false;
                     ErrorID = -10;
@@ -86,15 +86,15 @@ namespace Q0020
             // stops the scan. Empty values count too, so two blank rows also fail.
             for (var i = 0; i <= dagT3.GetRecordsCount() - 1; i++)
             {
-                sCode = dagT3.GetValue("U_ObjType", i);
-                if (al.Contains(sCode))
+                objType = dagT3.GetValue("U_ObjType", i);
+                if (objTypes.Contains(objType))
                 {
                     Message("Q019001", "同一种业务类型不允许重复定义检验类型！");
                     ErrorID = -10;
                     BubbleEvent = false;
                     break;
                 }
-                al.Add(sCode);
+                objTypes.Add(objType);
             }
         }
     }

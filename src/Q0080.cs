@@ -75,9 +75,7 @@ namespace Q0020
 
                 // Example: code "P01" and version "2" give key "P01-2", so each version of a plan
                 // gets its own record.
-                var code = planCode + "-" + version;
-
-                MyBusinessObject.SetValue("Code", code, boUDOExt.et_ArrayOffset.mainDAG, 0);
+                MyBusinessObject.SetValue("Code", planCode + "-" + version, boUDOExt.et_ArrayOffset.mainDAG, 0);
 
             }
         }

@@ -7,7 +7,7 @@ namespace Q0020
     {
         public Q0010()
         {
-            base.OnIsValid += new boUDOExt.EventHandler1(Q0010_OnIsValid);
+            OnIsValid += Q0010_OnIsValid;
         }
 
         private void Q0010_OnIsValid(bool BeforeAction, ref bool BubbleEvent, ref int ErrorID) 

@@ -12,7 +12,7 @@ namespace Q0020
             /********校验代码合法性*****************/
             OnIsValid += Q0030_OnIsValid;
             /***创建时，初始化值***/
-            OnInitData += new boUDOExt.EventHandler1(this.Q0030_OnInitData);
+            OnInitData += Q0030_OnInitData;
         }
 
         /********校验代码合法性*****************/

@@ -12,7 +12,7 @@ namespace Q0020
             /********校验代码合法性*****************/
             OnIsValid += Q0050_OnIsValid;
             /***创建时，初始化值***/
-            OnInitData += new boUDOExt.EventHandler1(this.Q0050_OnInitData);
+            OnInitData += Q0050_OnInitData;
         }
         
         /********校验代码合法性*****************/

@@ -9,7 +9,7 @@ namespace Q0020
         public Q0060() 
         {
             OnIsValid += Q0060_OnIsValid;
-            OnInitData += new boUDOExt.EventHandler1(this.Q0060_OnInitData);
+            OnInitData += Q0060_OnInitData;
         }
 
         /********校验代码合法性*****************/

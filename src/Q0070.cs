@@ -8,7 +8,7 @@ namespace Q0020
         public Q0070() 
         {
             OnIsValid += Q0070_OnIsValid;
-            OnInitData += new boUDOExt.EventHandler1(this.Q0070_OnInitData);
+            OnInitData += Q0070_OnInitData;
         }
 
         /********校验代码合法性*****************/

@@ -10,8 +10,8 @@ namespace Q0020
         public Q0080()
         {
             OnIsValid += Q0080_OnIsValid;
-            base.OnAdd += new boUDOExt.EventHandler1(this.Q0080_OnAdd);
-            OnInitData += new boUDOExt.EventHandler1(this.Q0080_OnInitData);
+            OnAdd += Q0080_OnAdd;
+            OnInitData += Q0080_OnInitData;
 
 
         }

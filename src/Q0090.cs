@@ -12,7 +12,7 @@ namespace Q0020
             /********校验代码合法性*****************/
             OnIsValid += Q0090_OnIsValid;
             /***创建时，初始化值***/
-            base.OnInitData += new boUDOExt.EventHandler1(this.Q0090_OnInitData);
+            OnInitData += Q0090_OnInitData;
         }
 
         /********校验代码合法性*****************/
